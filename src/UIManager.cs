@@ -133,7 +133,6 @@ public class UIManager : MonoBehaviour {
         AudioManager.Instance.ButtonClickSound();
         if (Advertisement.IsReady("rewardedVideo"))
         {
-            Advertisement.Show();
             ShowOptions so = new ShowOptions();
             Advertisement.Show("rewardedVideo", so);
         }

@@ -162,7 +162,9 @@ public class JobTests
 
         PlayerPrefs.SetInt("_Cash", 80);
         Click("OnGiftClick");
-        Assert.Contains("Advertisement.Show rewardedVideo", Said());
+        string said = Said();
+        Assert.Contains("Advertisement.Show rewardedVideo", said);
+        Assert.DoesNotContain("Advertisement.Show video", said);
         Assert.Equal(80, Cash);
         Assert.Equal("80", ui.CarSelectionCashText.text);
     }
