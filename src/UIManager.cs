@@ -268,7 +268,7 @@ public class UIManager : MonoBehaviour {
         PlayerPrefs.Save();
         SetCashLabels();
 
-        score = (int)0;
+        score = 0;
         Debug.Log("UIManager.Instance.score = (int)");
 
         _GameOverMenu.SetActive(true);
@@ -366,7 +366,7 @@ public class UIManager : MonoBehaviour {
     public void OnShowVideo()
     {
         ShowOptions so = new ShowOptions();
-        so.resultCallback = new System.Action<ShowResult>(AdCallbackhandler);
+        so.resultCallback = AdCallbackhandler;
         if (Advertisement.IsReady())
         {
             Advertisement.Show(so);
