@@ -133,8 +133,7 @@ public class UIManager : MonoBehaviour {
         AudioManager.Instance.ButtonClickSound();
         if (Advertisement.IsReady("rewardedVideo"))
         {
-            ShowOptions so = new ShowOptions();
-            Advertisement.Show("rewardedVideo", so);
+            Advertisement.Show("rewardedVideo", new ShowOptions());
         }
         // This runs whether or not an ad was shown, and the balance stays the same because the
         // stored value is written back unchanged.
