@@ -7,9 +7,5 @@ namespace EVP
     {
         public float lastDownforce;
         public float lastWheelBumpTime;
-
-        public WheelAudioData()
-        {
-        }
     }
 }
